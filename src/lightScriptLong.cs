@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class lightScriptLong : MonoBehaviour {
+
+    bool Impact;
+    public float Sqr;
+    // Use this for initialization
+    void Start () {
+        Impact = true;
+        gameObject.GetComponent<Light>().intensity = 5;
+        // Square of the intensity with its sign kept: 5 gives 25.
+        Sqr = gameObject.GetComponent<Light>().intensity * gameObject.GetComponent<Light>().intensity * (gameObject.GetComponent<Light>().intensity < 0 ? -1 : 1);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (Impact)
+        {
+            // At 60 fps each frame removes about 25 × 0.00005 × 60 ≈ 0.075, so this light lasts
+            // longer than lightScript.
+            gameObject.GetComponent<Light>().intensity -= 1 / Time.deltaTime * Sqr * 0.00005f;
+            if (gameObject.GetComponent<Light>().intensity <= 0)
+            {
+                Destroy(gameObject);
+            }
+        }
+	}
+}
