@@ -1,0 +1,78 @@
+// The host's part: what the Unity player does. Loads the data, builds the scenes, runs frames and takes taps
+// from standard input, one command a line: tap OBJECT METHOD [ARGS], wait SECONDS, show, quit.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		int savesArg = Array.IndexOf(args, "--saves");
+		string saves = savesArg >= 0 && savesArg + 1 < args.Length ? args[savesArg + 1]
+			: Environment.GetEnvironmentVariable("CARDGAME_SAVES") ?? Path.Combine(AppContext.BaseDirectory, "saves");
+		Host.Boot(Path.Combine(saves, "playerprefs.json"));
+
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
+			try
+			{
+				switch (words[0])
+				{
+					case "quit": return;
+					case "show": Console.Write(Host.Show()); break;
+					case "wait": Engine.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+					case "tap": Host.Tap(words[1], words[2], words.Skip(3).ToArray()); break;
+					default: Console.WriteLine("Commands: tap OBJECT METHOD [ARGS] | wait SECONDS | show | quit"); break;
+				}
+			}
+			catch (Exception e) when (!(e is OutOfMemoryException))
+			{
+				Console.WriteLine("error: " + (e is TargetInvocationException t ? t.InnerException.Message : e.Message));
+			}
+		}
+	}
+}
+
+public static partial class Host
+{
+	/// <summary>
+	/// Calls a public handler on a component of the active object with that name, as a button would, then
+	/// runs a frame.
+	/// </summary>
+	public static void Tap(string objectName, string method, params string[] args)
+	{
+		GameObject go = GameObject.Find(objectName) ?? throw new ArgumentException("no active object named " + objectName);
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+			if (m == null) continue;
+			object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			m.Invoke(c, values);
+			Engine.Step();
+			return;
+		}
+		throw new ArgumentException(objectName + " has no handler " + method + " taking " + args.Length + " arguments");
+	}
+
+	/// <summary>Each active object's path with its visible texts.</summary>
+	public static string Show()
+	{
+		var output = new System.Text.StringBuilder();
+		foreach (GameObject go in Engine.GameObjects.Where(g => g.activeInHierarchy))
+		{
+			string[] texts = go.GetComponents<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => t.text).ToArray();
+			if (texts.Length == 0) continue;
+			string path = go.name;
+			for (Transform p = go.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;
+			output.AppendLine(path + ": " + string.Join(" | ", texts));
+		}
+		return output.ToString();
+	}
+}

@@ -1,0 +1,56 @@
+using System.Collections;
+using UnityEngine;
+using Apex.AI;
+
+/// <summary>
+/// Main menu scene manager. After a won adventure it deals the owed chest into the chest slots.
+/// </summary>
+public class MMManager : MonoBehaviour
+{
+	public static MMManager Instance { get; private set; }
+
+	public ShopScreen shopScreen;
+	public ChestSlotManager chestSlotManager;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
+	}
+
+	IEnumerator Start()
+	{
+		// One frame later, so the chest slots have loaded their saved chests.
+		yield return null;
+
+		if (AdventureManager.Instance != null && AdventureManager.Instance.ChestPending)
+		{
+			AdventureManager.Instance.ChestPending = false;
+			GrantAdventureChest(AdventureManager.Instance.ChestQuestNumber);
+		}
+	}
+
+	/// <summary>
+	/// The ChestDealer AI picks the size from the chests held; with every slot full the chest is lost.
+	/// </summary>
+	void GrantAdventureChest(int questNumber)
+	{
+		ChestDealerContext context = new ChestDealerContext(chestSlotManager.slots) { QuestNumber = questNumber };
+		AIManager.ExecuteAI(AINameMap.ChestDealer, context);
+
+		Chest chest = ChestFactory.Instance.CreateChest(context.SizeID, questNumber);
+		chestSlotManager.PutChestIntoFreeSlot(chest);
+	}
+
+	public void GoToShop()
+	{
+		shopScreen.container.GoToItem(shopScreen.containerIndex);
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine's animation clip (UnityEngine.AnimationClip): a name, a length and events, no curves.
+namespace UnityEngine
+{
+	public class AnimationClip : Object
+	{
+		public float length;
+		public AnimationEvent[] events = new AnimationEvent[0];
+	}
+}
