@@ -64,6 +64,11 @@ public class GameData
 		if (json.ValueKind == JsonValueKind.Null) return null;
 		if (type.IsEnum) return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString()) : Enum.ToObject(type, json.GetInt32());
 		if (typeof(Object).IsAssignableFrom(type)) return assets[json.GetString()];
+		if (type == typeof(AnimationCurve))
+		{
+			float[] k = json.EnumerateArray().Select(e => e.GetSingle()).ToArray();
+			return AnimationCurve.Linear(k[0], k[1], k[2], k[3]);
+		}
 		if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
 		{
 			Type element = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];

@@ -11,6 +11,8 @@ public class MMManager : MonoBehaviour
 
 	public ShopScreen shopScreen;
 	public ChestSlotManager chestSlotManager;
+	public ProfileScreen profileScreen;
+	public Sprite[] portraitSprites;
 
 	void Awake()
 	{
@@ -47,6 +49,14 @@ public class MMManager : MonoBehaviour
 
 		Chest chest = ChestFactory.Instance.CreateChest(context.SizeID, questNumber);
 		chestSlotManager.PutChestIntoFreeSlot(chest);
+	}
+
+	/// <summary>
+	/// The profile button of the main menu.
+	/// </summary>
+	public void ProfileTapped()
+	{
+		profileScreen.Show(portraitSprites, null);
 	}
 
 	public void GoToShop()

@@ -8,7 +8,7 @@ namespace Apex.AI
 		public List<IContextualScorer> scorers = new List<IContextualScorer>();
 		public ActionBase action;
 
-		public float Score(IAIContext context)
+		public virtual float Score(IAIContext context)
 		{
 			float sum = 0f;
 			foreach (IContextualScorer scorer in scorers) sum += scorer.Score(context);

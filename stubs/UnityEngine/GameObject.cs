@@ -128,9 +128,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>An active object by name; a name with '/' is a path whose last parts name the object and its parents.</summary>
 		public static GameObject Find(string name)
 		{
-			return Engine.GameObjects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+			string[] path = name.Split('/');
+			return Engine.GameObjects.FirstOrDefault(g => g.activeInHierarchy && EndsWith(g.transform, path, path.Length - 1));
+		}
+
+		static bool EndsWith(Transform t, string[] path, int index)
+		{
+			if (index < 0) return true;
+			return t != null && t.name == path[index] && EndsWith(t.parent, path, index - 1);
 		}
 	}
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
 			if (source == null)
 			{
 				Object asset = (Object)Activator.CreateInstance(original.GetType(), true);
-				foreach (FieldInfo f in AllFields(original.GetType())) f.SetValue(asset, f.GetValue(original));
+				foreach (FieldInfo f in AllFields(original.GetType())) if (!f.IsInitOnly) f.SetValue(asset, f.GetValue(original));
 				asset.name = original.name + "(Clone)";
 				return (T)asset;
 			}
@@ -89,7 +89,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType)) yield return f;
+					if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) yield return f;
 				}
 			}
 		}
@@ -105,7 +105,9 @@ namespace UnityEngine
 				bool engineType = f.DeclaringType.Assembly == typeof(Object).Assembly;
 				if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 				if (f.DeclaringType == typeof(Component)) continue;
-				f.SetValue(to, Remap(f.GetValue(from), map));
+				object value = f.GetValue(from);
+				if (value is Events.IPersistentListeners listeners) listeners.CopyListenersTo(f.GetValue(to), o => o != null && map.TryGetValue(o, out object m) ? m : o);
+				else if (!f.IsInitOnly) f.SetValue(to, Remap(value, map));
 			}
 		}
 
