@@ -1,6 +1,7 @@
 // The host's part: what the Unity player does. Loads the data, builds the scenes, runs frames and takes taps
 // from standard input, one command a line: tap OBJECT METHOD [ARGS], wait SECONDS, show, quit.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,18 +62,36 @@ public static partial class Host
 		throw new ArgumentException(objectName + " has no handler " + method + " taking " + args.Length + " arguments");
 	}
 
-	/// <summary>Each active object's path with its visible texts.</summary>
+	/// <summary>
+	/// Each active object of the game's own with its path and the visible texts below it (down to the next such object).
+	/// </summary>
 	public static string Show()
 	{
 		var output = new System.Text.StringBuilder();
-		foreach (GameObject go in Engine.GameObjects.Where(g => g.activeInHierarchy))
+		foreach (GameObject go in Engine.GameObjects.Where(g => g.activeInHierarchy && IsOwn(g)))
 		{
-			string[] texts = go.GetComponents<Text>().Where(t => t.enabled && !string.IsNullOrEmpty(t.text)).Select(t => t.text).ToArray();
+			string[] texts = Texts(go.transform).ToArray();
 			if (texts.Length == 0) continue;
 			string path = go.name;
 			for (Transform p = go.transform.parent; p != null; p = p.parent) path = p.name + "/" + path;
 			output.AppendLine(path + ": " + string.Join(" | ", texts));
 		}
 		return output.ToString();
+	}
+
+	static bool IsOwn(GameObject go)
+	{
+		return go.GetComponents<Component>().Any(c => c.GetType().Assembly == typeof(Player).Assembly);
+	}
+
+	static IEnumerable<string> Texts(Transform t)
+	{
+		foreach (Text text in t.GetComponents<Text>().Where(x => x.enabled && !string.IsNullOrEmpty(x.text))) yield return text.text;
+		foreach (Toggle toggle in t.GetComponents<Toggle>().Where(x => x.isOn)) yield return "[x] " + t.name;
+		foreach (Transform child in t)
+		{
+			if (!child.gameObject.activeSelf || IsOwn(child.gameObject)) continue;
+			foreach (string text in Texts(child)) yield return text;
+		}
 	}
 }

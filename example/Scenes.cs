@@ -98,6 +98,12 @@ public static partial class Host
 		}).ToArray();
 	}
 
+	/// <summary>A static text of the scene, such as a title.</summary>
+	static void Label(Component parent, string text)
+	{
+		Add<Text>("Label", parent).text = text;
+	}
+
 	static UpgradeCardScreenProperty Property(string name, Component parent)
 	{
 		var p = Add<UpgradeCardScreenProperty>(name, parent);
@@ -198,12 +204,14 @@ public static partial class Host
 		// Home: chest slots and free chests.
 		var slots = Add<ChestSlotManager>("ChestSlotManager", home);
 		slots.slots = Enumerable.Range(0, 4).Select(i => Add<ChestSlot>("ChestSlot" + i, slots)).ToArray();
+		foreach (ChestSlot slot in slots.slots) slot.emptySlotText.text = "空";
 		var freeChests = Add<FreeChestsPanel>("FreeChestsPanel", home);
 		freeChests.timer = freeChests.gameObject.AddComponent<FreeChestTimer>();
 		Add<FreeChestGiver>("FreeChestGiver", home).freeChests = freeChests;
 		mm.chestSlotManager = slots;
 
 		// Cards.
+		Label(cards, "卡牌");
 		cards.container = pages;
 		cards.containerIndex = 1;
 		cards.group.allowSwitchOff = true;
@@ -219,6 +227,7 @@ public static partial class Host
 		Add<CardsBadge>("CardsBadge", pages);
 
 		// Shop.
+		Label(shop, "商店");
 		shop.container = pages;
 		shop.containerIndex = 2;
 		shop.shopCardManager = Add<ShopCardManager>("ShopCardManager", shop);
@@ -236,6 +245,7 @@ public static partial class Host
 		mm.shopScreen = shop;
 
 		// Options.
+		Label(options, "选项");
 		options.musicToggle.onValueChanged.AddListener(options.MusicChanged);
 		options.soundToggle.onValueChanged.AddListener(options.SoundsChanged);
 		options.onon = Snapshot("MusicOnSoundsOn");
