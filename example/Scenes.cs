@@ -121,6 +121,8 @@ public static partial class Host
 
 		var preview = Add<GainCardPreview>("GainCardPreview", prefabs);
 		preview.cardUI = Add<GainCardUI>("GainCardUI", preview);
+		preview.cardUI.infoButtonText.transform.SetParent(preview.cardUI.infoButton.transform, false);
+		preview.cardUI.progressText.transform.SetParent(preview.cardUI.progressBar.transform, false);
 		preview.buttonTapped = preview.gameObject.AddComponent<ButtonTapped>();
 		preview.toggle.onValueChanged.AddListener(preview.CardTapped);
 
@@ -207,6 +209,8 @@ public static partial class Host
 		foreach (ChestSlot slot in slots.slots) slot.emptySlotText.text = "空";
 		var freeChests = Add<FreeChestsPanel>("FreeChestsPanel", home);
 		freeChests.timer = freeChests.gameObject.AddComponent<FreeChestTimer>();
+		freeChests.nextInText.transform.SetParent(freeChests.nextInGO.transform, false);
+		Label(freeChests.openGO.transform, "打开");
 		Add<FreeChestGiver>("FreeChestGiver", home).freeChests = freeChests;
 		mm.chestSlotManager = slots;
 
@@ -224,7 +228,8 @@ public static partial class Host
 		cards.cardSelectionView = Add<CardSelectionView>("CardSelectionView", cards);
 		cards.cardSelectionView.cardScreen = cards;
 		cards.cardSelectionView.gameObject.SetActive(false);
-		Add<CardsBadge>("CardsBadge", pages);
+		var badge = Add<CardsBadge>("CardsBadge", pages);
+		badge.badgeText.transform.SetParent(badge.badgeGO.transform, false);
 
 		// Shop.
 		Label(shop, "商店");
@@ -239,9 +244,12 @@ public static partial class Host
 		shop.shopChestNefrit = ShopChest("ShopChestNefrit", shop, chestPanel, shopChests.GetProperty("nefrit"));
 		shop.shopChestCrystal = ShopChest("ShopChestCrystal", shop, chestPanel, shopChests.GetProperty("crystal"));
 		shop.shopChestBooster = Add<ShopChestBooster>("ShopChestBooster", shop);
+		shop.shopChestBooster.priceText.transform.SetParent(shop.shopChestBooster.offerGO.transform, false);
 		shop.shopGemsManager = Add<ShopGemsManager>("ShopGemsManager", shop);
 		shop.shopStarterPack = Add<ShopStarterPack>("ShopStarterPack", shop);
-		shop.shopStarterPack.exItem = Add<ExpandableItem>("StarterPackItem", shop.shopStarterPack);
+		ShopStarterPack pack = shop.shopStarterPack;
+		pack.exItem = Add<ExpandableItem>("StarterPackItem", pack);
+		foreach (Text label in new[] { pack.timeLabel, pack.goldLabel, pack.gemsLabel }) label.transform.SetParent(pack.exItem.content.transform, false);
 		mm.shopScreen = shop;
 
 		// Options.
@@ -258,12 +266,20 @@ public static partial class Host
 		over.overPanel.SetActive(false);
 		over.overTopBarPanel.SetActive(false);
 		over.openChestScreen = Add<OpenChestScreen>("OpenChestScreen", over);
-		over.openChestScreen.trashInfoGO.SetActive(false);
+		OpenChestScreen open = over.openChestScreen;
+		open.unlockTimeText.transform.SetParent(open.startOpeningGO.transform, false);
+		open.unlockingTimeText.transform.SetParent(open.inOpeningProcessGO.transform, false);
+		open.openNowPriceUnlockingText.transform.SetParent(open.inOpeningProcessGO.transform, false);
+		open.openNowPriceLockedText.transform.SetParent(open.otherIsOpeningGO.transform, false);
+		open.trashButtonGO.transform.SetParent(open.trashInfoGO.transform, false);
+		open.trashInfoText.transform.SetParent(open.trashInfoGO.transform, false);
+		open.trashInfoGO.SetActive(false);
 		Panel(over.openChestScreen);
 		over.chestRewardScreen = Add<ChestRewardScreen>("ChestRewardScreen", over);
 		var reward = over.chestRewardScreen.rewardCard = Add<RewardCard>("RewardCard", over.chestRewardScreen);
 		reward.anim = OnSelf(reward, reward.anim);
 		reward.anim.clip = AnimationClipLibrary.Get("RewardCardShow");
+		reward.manaCost.transform.SetParent(reward.manaGO.transform, false);
 		reward.gameObject.SetActive(false);
 		Panel(over.chestRewardScreen);
 		over.upgradeCardScreen = Add<UpgradeCardScreen>("UpgradeCardScreen", over);
@@ -284,6 +300,8 @@ public static partial class Host
 			toggle.group = portraitGroup;
 			toggle.onValueChanged.AddListener(portrait.ToggleChanged);
 		}
+		profile.nameField.textComponent = Add<Text>("Text", profile.nameField);
+		profile.nameField.transform.SetParent(profile.panel.transform, false);
 		profile.panel.SetActive(false);
 		ActivateRoots();
 	}
@@ -318,6 +336,8 @@ public static partial class Host
 		director.readyToDrawGainState = State<ReadyToDrawGainState>(director);
 		director.gainCardShownState = State<GainCardShownState>(director);
 		director.gainCardShownState.hand = Add<GainCardHand>("GainCardHand", director);
+		Label(director.readyToDrawGainState, "抽取卡牌");
+		Label(director.readyToDrawEnounterState, "抽取遭遇卡");
 		foreach (Component state in new Component[] { director.cardShownState, director.drawLuckState, director.readyToDrawGainState, director.gainCardShownState, director.readyToDrawEnounterState })
 		{
 			Panel(state);
