@@ -44,8 +44,8 @@ public static class Program
 public static partial class Host
 {
 	/// <summary>
-	/// Calls a public handler on a component of the active object with that name, as a button would, then
-	/// runs a frame.
+	/// Calls a public handler on a component of the active object with that name, as a button would, within a
+	/// frame.
 	/// </summary>
 	public static void Tap(string objectName, string method, params string[] args)
 	{
@@ -55,8 +55,13 @@ public static partial class Host
 			MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 			if (m == null) continue;
 			object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-			m.Invoke(c, values);
-			Engine.Step();
+			Exception error = null;
+			Engine.Step(Engine.FrameStep, () =>
+			{
+				try { m.Invoke(c, values); }
+				catch (TargetInvocationException e) { error = e.InnerException; }
+			});
+			if (error != null) throw error;
 			return;
 		}
 		throw new ArgumentException(objectName + " has no handler " + method + " taking " + args.Length + " arguments");

@@ -144,6 +144,10 @@ public static partial class Host
 		enemy.effectManager.effectImages = spots.Select(s => Add<Image>("Image", s.transform)).ToArray();
 
 		enemyInfoPrefab = Add<EnemyInfo>("EnemyInfo", prefabs);
+		Label(enemyInfoPrefab.abilityGO_heal.transform, "治疗");
+		Label(enemyInfoPrefab.abilityGO_bloodlust.transform, "嗜血");
+		Label(enemyInfoPrefab.abilityGO_fireball.transform, "火球");
+		Label(enemyInfoPrefab.abilityGO_spawnsMinions.transform, "召唤");
 		gainCardUIPrefab = Add<GainCardUI>("GainCardUI", prefabs);
 		FastPoolManager.RegisterPrefab(CritMiniLabel.poolID, Add<CritMiniLabel>("CritMiniLabel", prefabs).gameObject);
 		FastPoolManager.RegisterPrefab(InfoMiniLabel.poolID, Add<InfoMiniLabel>("InfoMiniLabel", prefabs).gameObject);

@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
+		Stores.Store.SucceedNextPurchase = false;
 		if (Directory.Exists(saves)) Directory.Delete(saves, true);
 	}
 }

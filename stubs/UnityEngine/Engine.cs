@@ -56,7 +56,11 @@ namespace UnityEngine
 
 		public static void Step() { Step(FrameStep); }
 
-		public static void Step(float dt)
+		/// <summary>
+		/// One frame. Input (a tap) is handled after the frame's pending Starts and before Update, as Unity's event
+		/// system does.
+		/// </summary>
+		public static void Step(float dt, Action input = null)
 		{
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
@@ -66,6 +70,7 @@ namespace UnityEngine
 			Time.frameCount++;
 
 			RunStarts();
+			input?.Invoke();
 			foreach (Behaviour b in Live<Behaviour>()) if (b.started) Call(b, "Update");
 			foreach (Coroutine co in coroutines.ToList()) if (!co.done && Ready(co)) Advance(co);
 			coroutines.RemoveAll(c => c.done);
