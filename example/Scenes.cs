@@ -248,7 +248,8 @@ public static partial class Host
 		shop.shopChestNefrit = ShopChest("ShopChestNefrit", shop, chestPanel, shopChests.GetProperty("nefrit"));
 		shop.shopChestCrystal = ShopChest("ShopChestCrystal", shop, chestPanel, shopChests.GetProperty("crystal"));
 		shop.shopChestBooster = Add<ShopChestBooster>("ShopChestBooster", shop);
-		shop.shopChestBooster.priceText.transform.SetParent(shop.shopChestBooster.offerGO.transform, false);
+		Label(shop.shopChestBooster.offerGO.transform, "宝箱加成");
+		Label(shop.shopChestBooster.boughtGO.transform, "宝箱加成 ✓");
 		shop.shopGemsManager = Add<ShopGemsManager>("ShopGemsManager", shop);
 		shop.shopStarterPack = Add<ShopStarterPack>("ShopStarterPack", shop);
 		ShopStarterPack pack = shop.shopStarterPack;
