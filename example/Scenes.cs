@@ -88,15 +88,18 @@ public static partial class Host
 		return owner.gameObject.AddComponent<T>();
 	}
 
-	static Transform[] Positions(Component parent, int count)
+	/// <summary>Empty places named prefix + index under a parent, laid out by place.</summary>
+	static Transform[] Positions(Component parent, string prefix, int count, Func<int, Vector3> place)
 	{
-		return Enumerable.Range(0, count).Select(i => new GameObject("Pos" + i) { }.transform).Select((t, i) =>
+		return Enumerable.Range(0, count).Select(i =>
 		{
-			t.SetParent(parent.transform, false);
-			t.localPosition = new Vector3(i * 160f, 0f, 0f);
+			Transform t = Add<Transform>(prefix + i, parent);
+			t.localPosition = place(i);
 			return t;
 		}).ToArray();
 	}
+
+	static Vector3 InRow(int i) { return new Vector3(i * 160f, 0f, 0f); }
 
 	/// <summary>A static text of the scene, such as a title.</summary>
 	static void Label(Component parent, string text)
@@ -225,10 +228,10 @@ public static partial class Host
 		cards.group.allowSwitchOff = true;
 		cards.gainDeckView = Add<GainDeckView>("GainDeckView", cards);
 		cards.gainDeckView.cardScreen = cards;
-		cards.gainDeckView.cardPositions = Positions(cards.gainDeckView, 8);
+		cards.gainDeckView.cardPositions = Positions(cards.gainDeckView, "Pos", 8, InRow);
 		cards.cardCollectionView = Add<CardCollectionView>("CardCollectionView", cards);
 		cards.cardCollectionView.cardScreen = cards;
-		cards.cardCollectionView.cardPositions = Positions(cards.cardCollectionView, Player.Cards.gainCardsManager.gainCards.Length);
+		cards.cardCollectionView.cardPositions = Positions(cards.cardCollectionView, "Pos", Player.Cards.gainCardsManager.gainCards.Length, InRow);
 		cards.cardSelectionView = Add<CardSelectionView>("CardSelectionView", cards);
 		cards.cardSelectionView.cardScreen = cards;
 		cards.cardSelectionView.gameObject.SetActive(false);
@@ -322,9 +325,7 @@ public static partial class Host
 
 	static AudioMixerSnapshot Snapshot(string name)
 	{
-		var snapshot = new AudioMixerSnapshot();
-		snapshot.name = name;
-		return snapshot;
+		return new AudioMixerSnapshot { name = name };
 	}
 	#endregion
 
@@ -368,13 +369,8 @@ public static partial class Host
 		manager.dealer = Add<GainCardDealer>("GainCardDealer", manager);
 		manager.dealer.cardUIPrefab = gainCardUIPrefab;
 		manager.enemyDeck = Add<EnemyDeck>("EnemyDeck", manager);
-		manager.enemyDeck.cardHolders = Enumerable.Range(0, 8).Select(i =>
-		{
-			Transform slot = new GameObject("Slot" + i).transform;
-			slot.SetParent(manager.enemyDeck.transform, false);
-			slot.localPosition = new Vector3(i % 4 * 200f, i < 4 ? 300f : 0f, 0f);
-			return slot;
-		}).ToArray();
+		// Slots 0-3 are the back row, 4-7 the front row.
+		manager.enemyDeck.cardHolders = Positions(manager.enemyDeck, "Slot", 8, i => new Vector3(i % 4 * 200f, i < 4 ? 300f : 0f, 0f));
 		manager.cardHolder = Add<CardHolder>("CardHolder", manager);
 		manager.overPanels = Add<BattleOverPanels>("BattleOverPanels", manager);
 		manager.overPanels.overPanel.SetActive(false);
