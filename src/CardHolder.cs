@@ -14,8 +14,6 @@ public class CardHolder : MonoBehaviour
 	List<GainCardUI> cardUIs = new List<GainCardUI>();
 	int selectedIndex = -1;
 
-	public int SelectedIndex { get { return selectedIndex; } }
-
 	public GainCardDefinition Selected { get { return selectedIndex >= 0 ? cards[selectedIndex] : null; } }
 
 	/// <summary>

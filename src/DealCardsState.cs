@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Lays out the avatar's deck on the table, one card after another unless instant.
+/// Shows its panel, then, unless instant, waits secondsPerCard for each card of the deck before the adventure goes on.
 /// </summary>
 public class DealCardsState : MonoBehaviour
 {

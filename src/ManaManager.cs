@@ -15,8 +15,6 @@ public class ManaManager : MonoBehaviour
 
 	public float Mana { get; private set; }
 
-	public float MaxMana { get { return maxMana; } }
-
 	public void StartManaRecharging()
 	{
 		recharging = true;

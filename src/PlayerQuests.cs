@@ -10,8 +10,6 @@ public class PlayerQuests : MonoBehaviour
 {
 	public QuestDefinition[] quests;
 
-	QuestDefinition selectedQuest;
-
 	/// <summary>
 	/// Starts at 1; winning a quest opens the next one, up to the last quest.
 	/// </summary>
@@ -22,13 +20,9 @@ public class PlayerQuests : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The quest that Play starts: the highest reached unless another was chosen.
+	/// The quest that Play starts: the highest reached.
 	/// </summary>
-	public QuestDefinition SelectedQuest
-	{
-		get { return selectedQuest != null ? selectedQuest : GetQuest(HighestQuestNumber); }
-		set { selectedQuest = value; }
-	}
+	public QuestDefinition SelectedQuest { get { return GetQuest(HighestQuestNumber); } }
 
 	public QuestDefinition GetQuest(int questNumber)
 	{
@@ -54,11 +48,6 @@ public class PlayerQuests : MonoBehaviour
 	public void CardEncountered(QuestDefinition quest, EncounterCardDefinition card)
 	{
 		AddId(quest, "Encountered", card.id);
-	}
-
-	public bool IsEncounterCardEncounteredInQuest(QuestDefinition quest, int cardId)
-	{
-		return LoadIds(quest, "Encountered").Contains(cardId);
 	}
 
 	public bool IsEncounterCardLockedInQuest(QuestDefinition quest, int cardId)

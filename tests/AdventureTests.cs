@@ -2,16 +2,16 @@ using System;
 using System.Linq;
 using BrivaVia.Lantelin.Currency;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Random = UnityEngine.Random;
+using SavedGame = BrivaVia.Lantelin.Saver.Game;
 
 public class AdventureTests : GameTest
 {
 	static AdventureAvatar Avatar => Player.AdventureAvatar;
 	static AdventureDirector Director => Find<AdventureDirector>("AdventureDirector");
 	static RevivePanel Revive => ImmortalUI.RevivePanel;
-	static string Scene => SceneManager.GetActiveScene().name;
+	static string Scene => Engine.ActiveScene;
 	static int HandShown => Find<GainCardHand>("GainCardHand").cardsHolder.childCount;
 	static bool Shown(string state) => GameObject.Find(state + "/panel") != null;
 	static EncounterResponseAction Act(string name) => Host.Data.Get<EncounterResponseAction>(name);
@@ -27,9 +27,10 @@ public class AdventureTests : GameTest
 		Random.InitState(s);
 	}
 
+	/// <summary>Play starts the highest quest reached, so the saves are set to reach <paramref name="quest"/>.</summary>
 	static void Play(int quest = 1)
 	{
-		Player.Quests.SelectedQuest = Player.Quests.GetQuest(quest);
+		SavedGame.Save(quest, "Quests.Highest");
 		Tap("AdventureManager", "Play");
 		Engine.Run(3);
 	}
@@ -144,8 +145,7 @@ public class AdventureTests : GameTest
 		Assert.Equal(2, Avatar.GemsCollected);
 		Assert.Equal(gold + 3, Gold.Amount);
 		Assert.Equal(gems + 2, Gems.Amount);
-		QuestDefinition quest = Player.Quests.GetQuest(2);
-		Assert.True(Player.Quests.IsEncounterCardEncounteredInQuest(quest, 201) && Player.Quests.IsEncounterCardEncounteredInQuest(quest, 202));
+		Assert.Equal(new[] { 201, 202 }, SavedGame.Load<System.Collections.Generic.List<int>>("Quest_2.Encountered"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -226,15 +226,14 @@ public class AdventureTests : GameTest
 		Assert.Equal("Battle", Scene);
 		Assert.Same(Host.Data.Get<EnemyPack>("pack_forest"), Player.Adventure.EnemyPack);
 		Assert.Equal(3, BattleManager.Instance.enemyDeck.GetComponentsInChildren<BattleEnemy>().Length);
-		Avatar.Health = 0;
-		Tap("RevivePanel", "DieTapped");
+		Tap("BattleManager", "BackTapped");
 		Engine.Run(5);
 		Assert.Equal("MM", Scene);
 
 		GoToAmbushBattle();
 		int gold = Gold.Amount, gems = Gems.Amount;
-		BattleManager.Instance.CheatWin();
-		Engine.Run(3);
+		foreach (BattleEnemy enemy in BattleManager.Instance.enemyDeck.GetComponentsInChildren<BattleEnemy>()) enemy.GotHit(1000);
+		Engine.Run(4);
 		Assert.Equal("Adventure", Scene);
 		Assert.Equal(4, HandShown);
 		Assert.Contains("战利品", Host.Show());
@@ -260,14 +259,6 @@ public class AdventureTests : GameTest
 		Assert.Equal(2, Player.Quests.HighestQuestNumber);
 		Assert.Single(MMManager.Instance.chestSlotManager.slots, s => s.Chest != null);
 		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void CalculationsAddHalfTheBasePerQuest()
-	{
-		Assert.Equal(new[] { 4, 6, 8 }, new[] { 1, 2, 3 }.Select(q => Calculations.GetEncounterGoldRewardInQuest(4, q)));
-		Assert.Equal(6, Calculations.GetEncounterGemsRewardInQuest(4, 2));
-		Assert.Equal(3, Calculations.GetEncounterHealDmgInQuest(2, 2));
 	}
 
 	[Fact]

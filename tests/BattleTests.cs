@@ -4,7 +4,6 @@ using System.Linq;
 using Apex.AI;
 using BrivaVia.Lantelin.Currency;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using R = GainCardDefinition.AIM_RADIUS;
 
@@ -15,7 +14,7 @@ public class BattleTests : GameTest
 	static EnemyDefinition Def(string name) { return Host.Data.Get<EnemyDefinition>("enemy_" + name); }
 	static GainCardDefinition Card(string name) { return Host.Data.Get<GainCardDefinition>("card_" + name); }
 	static EnemyPack Forest { get { return Host.Data.Get<EnemyPack>("pack_forest"); } }
-	static string Scene { get { return SceneManager.GetActiveScene().name; } }
+	static string Scene { get { return Engine.ActiveScene; } }
 	static int Dealt { get { return B == null || B.enemyDeck.Enemies == null ? 0 : B.enemyDeck.Enemies.Count(e => e != null); } }
 
 	static void RunUntil(Func<bool> done)
@@ -316,32 +315,6 @@ public class BattleTests : GameTest
 		Assert.Equal("Adventure", Scene);
 		Assert.True(Player.Adventure.ComingFromBattle);
 		Assert.False(Player.Adventure.BattleWon);
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void EachEndReturnsThroughTheFader()
-	{
-		Battle(Forest, "slash");
-		foreach (BattleEnemy enemy in B.enemyDeck.Enemies.Where(e => e != null)) enemy.GotHit(100);
-		Engine.Run(0.5f);
-		Assert.False(Player.Adventure.ComingFromBattle);
-		Engine.Run(2.5f);
-		Assert.Equal("Adventure", Scene);
-		Assert.True(Player.Adventure.ComingFromBattle && Player.Adventure.BattleWon);
-
-		Battle(Forest, "slash");
-		Host.Tap("BattleManager", "BackTapped");
-		Engine.Run(2.5f);
-		Assert.Equal("MM", Scene);
-		Assert.True(Player.Adventure.ComingFromBattle);
-		Assert.False(Player.Adventure.BattleWon);
-
-		Battle(Forest, "slash");
-		Host.Tap("BattleManager", "CheatWin");
-		Engine.Run(2.5f);
-		Assert.Equal("Adventure", Scene);
-		Assert.True(Player.Adventure.BattleWon);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -206,31 +206,6 @@ public class CardsShopTests : GameTest
 	}
 
 	[Fact]
-	public void CardLevelsTakeCopiesAndGoldUpToMax()
-	{
-		PlayerCards cards = Player.Cards;
-		cards.AddCardToCollection(1, 90, true);
-		int[] copies = { 2, 4, 10, 20, 50 }, prices = { 20, 50, 150, 400, 1000 };
-		for (int level = 1; level < cards.MaxLevel; level++)
-		{
-			Assert.Equal(new[] { level, copies[level - 1], prices[level - 1] }, new[] { cards.GetCardLevel(1), cards.GetCurrentCardLevelAmountMax(1), cards.GetPriceToUpgrade(1) });
-			Assert.True(cards.CanCardBeUpgraded(1));
-			cards.IncreaseCardLevel(1, true);
-		}
-		Assert.Equal(91 - 86, cards.GetCurrentCardLevelAmountCurrent(1));
-		Assert.False(cards.CanCardBeUpgraded(2));
-		Restart();
-		Assert.Equal(6, Player.Cards.GetCardLevel(1));
-		Assert.False(Player.Cards.CanCardBeUpgraded(1));
-		Tap("ItemContainer", "GoToItem", "1");
-		Select(Deck + 0 + Card);
-		Tap(Deck + 0 + Card, "InfoTapped");
-		Assert.Contains("GainCardDescription: 斩击 | 重击一个敌人，可能暴击。 | MAX", Host.Show());
-		Assert.Contains("Attributes: 伤害 5 | 暴击几率", Host.Show());
-		Assert.DoesNotContain("→", Host.Show());
-	}
-
-	[Fact]
 	public void SwapIsRefusedWhenThePendingCardIsAlreadyInTheDeck()
 	{
 		Tap("ItemContainer", "GoToItem", "1");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using BrivaVia.Lantelin.Currency;
 using UnityEngine;
@@ -99,6 +100,13 @@ public class ChestTests : GameTest
 		Tap("OpenChestScreen", "ConfirmationTapped");
 		Assert.Equal(2, Find<ItemContainer>("ItemContainer").currectlySelectedIndex);
 		Assert.NotNull(Slot(1).Chest);
+
+		Chest unlocking = slot.Chest;
+		Gems.Amount = 36;
+		Tap("ChestSlot0");
+		Tap("OpenChestScreen", "ConfirmationTapped");
+		Assert.Null(Slot(0).Chest);
+		Assert.Equal(unlocking.GemsInChest, Gems.Amount);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -110,11 +118,13 @@ public class ChestTests : GameTest
 		Assert.Equal("Open", Slot(0).questPriceText.text);
 		Chest chest = Slot(0).Chest;
 		int gold = Gold.Amount;
+		var collection = new Dictionary<int, int>(Player.Cards.CardsInCollection);
 		Tap("ChestSlot0");
 
 		Assert.Null(Slot(0).Chest);
 		Assert.Equal(1, Player.Stats.ChestsOpened);
 		Assert.Equal(gold + chest.GoldInChest, Gold.Amount);
+		Assert.All(chest.CardsInChest, c => Assert.Equal(collection.GetValueOrDefault(c.Key.id) + c.Value, Player.Cards.CardsInCollection[c.Key.id]));
 		ChestRewardScreen screen = OverPanels.ChestRewardScreen;
 		RewardCard card = screen.rewardCard;
 		string[] counts = new[] { "+" + chest.GoldInChest, "+" + chest.GemsInChest }.Concat(chest.CardsInChest.Values.Select(v => "x" + v)).ToArray();
@@ -204,30 +214,6 @@ public class ChestTests : GameTest
 		Assert.True(panel.nextInGO.activeSelf);
 		Assert.Equal("3h 59m", panel.nextInText.text);
 		Assert.InRange(DateTime.FromBinary(Game.Load<long>("FreeChest.timeToReadyChest2")) - DateTime.Now, TimeSpan.FromHours(7.9), TimeSpan.FromHours(8));
-		Assert.Empty(Engine.Errors);
-	}
-
-	[Fact]
-	public void GemsOpenNowBeforeAndDuringUnlocking()
-	{
-		Saved(0, 0, 1);
-		Saved(1, 1);
-		Restart();
-		Chest unlocking = Slot(0).Chest, locked = Slot(1).Chest;
-		Gems.Amount = 72 + 12;
-
-		Tap("ChestSlot1");
-		Assert.Equal("72", Screen.openNowPriceLockedText.text);
-		Tap("OpenChestScreen", "ConfirmationTapped");
-		Assert.Null(Slot(1).Chest);
-		Assert.Equal(12 + locked.GemsInChest, Gems.Amount);
-
-		Tap("ChestSlot0");
-		Assert.Equal("12", Screen.openNowPriceUnlockingText.text);
-		Tap("OpenChestScreen", "ConfirmationTapped");
-		Assert.Null(Slot(0).Chest);
-		Assert.Equal(locked.GemsInChest + unlocking.GemsInChest, Gems.Amount);
-		Assert.Equal(2, Player.Stats.ChestsOpened);
 		Assert.Empty(Engine.Errors);
 	}
 

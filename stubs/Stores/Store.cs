@@ -26,7 +26,5 @@ namespace Stores
 			SucceedNextPurchase = false;
 			onResult(productId, paid);
 		}
-
-		public static string GetPrice(string productId) { return "$0.99"; }
 	}
 }

@@ -13,12 +13,6 @@ namespace UnityEngine
 			state.Begin();
 		}
 
-		// Parameters only steer transitions between states, and this stand-in has none.
-		public void SetTrigger(string name) { }
-		public void SetBool(string name, bool value) { }
-		public void SetInteger(string name, int value) { }
-		public void SetFloat(string name, float value) { }
-
 		void Update() { state.Advance(Time.deltaTime * speed, gameObject, false); }
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; internal set; }
@@ -25,11 +24,8 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
-		internal class PendingInvoke { public MonoBehaviour target; public string method; public float time; }
-
 		static readonly List<GameObject> gameObjects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<Component> startQueue = new List<Component>();
 		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -65,7 +61,6 @@ namespace UnityEngine
 			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.unscaledTime += dt;
 			Time.realtimeSinceStartup += dt;
 			Time.frameCount++;
 
@@ -74,11 +69,6 @@ namespace UnityEngine
 			foreach (Behaviour b in Live<Behaviour>()) if (b.started) Call(b, "Update");
 			foreach (Coroutine co in coroutines.ToList()) if (!co.done && Ready(co)) Advance(co);
 			coroutines.RemoveAll(c => c.done);
-			foreach (PendingInvoke inv in invokes.Where(i => i.time <= Time.time).ToList())
-			{
-				invokes.Remove(inv);
-				if (inv.target && inv.target.isActiveAndEnabled) Call(inv.target, inv.method);
-			}
 			foreach (Behaviour b in Live<Behaviour>()) if (b.started) Call(b, "LateUpdate");
 			foreach (var d in destroyQueue.Where(d => d.Value <= Time.time).ToList())
 			{
@@ -259,7 +249,6 @@ namespace UnityEngine
 				Call(b, "OnDestroy");
 			}
 			if (c is MonoBehaviour mb) StopCoroutines(mb);
-			invokes.RemoveAll(i => i.target == c);
 			c.destroyed = true;
 		}
 
@@ -288,7 +277,6 @@ namespace UnityEngine
 			foreach (GameObject go in gameObjects.ToList()) if (go.transform.parent == null) DestroyNow(go);
 			gameObjects.Clear();
 			coroutines.Clear();
-			invokes.Clear();
 			startQueue.Clear();
 			destroyQueue.Clear();
 			Errors.Clear();
@@ -300,15 +288,9 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name;
-	}
-
 	public static class SceneManager
 	{
 		/// <summary>Loads at the end of the frame: every object not kept by DontDestroyOnLoad is destroyed and the scene is built.</summary>
 		public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveScene }; }
 	}
 }

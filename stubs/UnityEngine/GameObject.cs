@@ -27,16 +27,12 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; private set; }
-		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfRaw; } }
 		public bool activeInHierarchy
 		{
 			get { return activeSelfRaw && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{

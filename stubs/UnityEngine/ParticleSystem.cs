@@ -1,14 +1,11 @@
-// Stand-in for the Unity engine's particle effect (UnityEngine.ParticleSystem): it counts particles, nothing is drawn.
+// Stand-in for the Unity engine's particle effect (UnityEngine.ParticleSystem): it is playing or stopped, nothing is drawn.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public int particleCount { get; private set; }
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { particleCount = 0; }
-		public void Emit(int count) { particleCount += count; }
 	}
 }

@@ -17,8 +17,6 @@ namespace UnityEngine.UI
 
 		public bool AnyTogglesOn() { return Toggles().Any(t => t.isOn); }
 
-		public IEnumerable<Toggle> ActiveToggles() { return Toggles().Where(t => t.isOn); }
-
 		public void SetAllTogglesOff()
 		{
 			bool keep = allowSwitchOff;
