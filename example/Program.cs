@@ -54,6 +54,7 @@ public static partial class Host
 		{
 			MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 			if (m == null) continue;
+			if (Greyed(c, m)) throw new InvalidOperationException(objectName + " " + method + ": not interactable");
 			object[] values = m.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 			Exception error = null;
 			Engine.Step(Engine.FrameStep, () =>
@@ -65,6 +66,18 @@ public static partial class Host
 			return;
 		}
 		throw new ArgumentException(objectName + " has no handler " + method + " taking " + args.Length + " arguments");
+	}
+
+	/// <summary>
+	/// A control that is not interactable takes no tap, as Unity's event system sends it none: a toggle that is not
+	/// interactable, or a handler that only buttons which are not interactable call.
+	/// </summary>
+	static bool Greyed(Component c, MethodInfo m)
+	{
+		if (c is Selectable control) return !control.interactable;
+		Button[] callers = Engine.GameObjects.SelectMany(g => g.GetComponents<Button>()).Where(b => Enumerable.Range(0, b.onClick.GetPersistentEventCount())
+			.Any(i => b.onClick.GetPersistentTarget(i) == c && b.onClick.GetPersistentMethodName(i) == m.Name)).ToArray();
+		return callers.Length > 0 && callers.All(b => !b.interactable);
 	}
 
 	/// <summary>

@@ -180,6 +180,7 @@ public static partial class Host
 		var ui = Root<ImmortalUI>("ImmortalUI");
 		ui.gainCardDescription = Add<GainCardDescription>("GainCardDescription", ui);
 		ui.gainCardDescription.attributeManager = Add<GainCardDescriptionAttributeManager>("Attributes", ui.gainCardDescription);
+		ui.gainCardDescription.upgradeButton.onClick.AddListener(ui.gainCardDescription.UpgradeTapped);
 		Panel(ui.gainCardDescription);
 		ui.encounterCardDescription = Add<EncounterCardDescription>("EncounterCardDescription", ui);
 		Panel(ui.encounterCardDescription);
@@ -243,9 +244,12 @@ public static partial class Host
 		shop.container = pages;
 		shop.containerIndex = 2;
 		shop.shopCardManager = Add<ShopCardManager>("ShopCardManager", shop);
-		shop.shopCardManager.buyCardPanel = Add<BuyCardPanel>("BuyCardPanel", shop);
-		Panel(shop.shopCardManager.buyCardPanel);
+		BuyCardPanel buyPanel = shop.shopCardManager.buyCardPanel = Add<BuyCardPanel>("BuyCardPanel", shop);
+		buyPanel.buy1Button.onClick.AddListener(buyPanel.BuyTapped_1);
+		buyPanel.buy100Button.onClick.AddListener(buyPanel.BuyTapped_100);
+		Panel(buyPanel);
 		var chestPanel = Add<ShopChestPanel>("ShopChestPanel", shop);
+		chestPanel.openNowButton.onClick.AddListener(chestPanel.OpenNowTapped);
 		Panel(chestPanel);
 		JsonElement shopChests = Data.Root.GetProperty("shopChests");
 		shop.shopChestNefrit = ShopChest("ShopChestNefrit", shop, chestPanel, shopChests.GetProperty("nefrit"));
@@ -310,7 +314,9 @@ public static partial class Host
 		}
 		profile.nameField.textComponent = Add<Text>("Text", profile.nameField);
 		profile.nameField.transform.SetParent(profile.panel.transform, false);
-		profile.panel.SetActive(false);
+		profile.portraitGrid.SetParent(profile.panel.transform, false);
+		// ProfileScreen finds its portraits in Start among active objects, so the panel hides only after that.
+		profile.panel.AddComponent<HiddenAfterStart>();
 		ActivateRoots();
 	}
 
@@ -387,4 +393,13 @@ public static partial class Host
 		ActivateRoots();
 	}
 	#endregion
+}
+
+/// <summary>Hides its object at its Start, after the Starts of the objects above it have run.</summary>
+public class HiddenAfterStart : MonoBehaviour
+{
+	void Start()
+	{
+		gameObject.SetActive(false);
+	}
 }

@@ -101,7 +101,7 @@ public class CardsShopTests : GameTest
 
 		Assert.True(shop.IsNoteworthy);
 		Tap("ShopChestCrystal", "ChestTapped");
-		Tap("ShopChestPanel", "OpenNowTapped");
+		Assert.Throws<InvalidOperationException>(() => Tap("ShopChestPanel", "OpenNowTapped"));
 		Assert.Equal(100, Gems.Amount);
 		Tap("ShopChestPanel", "Hide");
 		Tap("ShopChestNefrit", "ChestTapped");
@@ -169,6 +169,7 @@ public class CardsShopTests : GameTest
 		Tap("Portrait3", "Tapped");
 		Tap("nameField", "set_text", "Bob");
 		Tap("ProfileScreen", "Hide");
+		Assert.DoesNotContain("Portrait", Host.Show());
 		Restart();
 		Assert.Equal(3, Player.Profile.ProfileImageIndex);
 		Tap("MMManager", "ProfileTapped");
@@ -217,17 +218,29 @@ public class CardsShopTests : GameTest
 	}
 
 	[Fact]
-	public void BuyingMoreThanTheGoldAllowsBuysNothing()
+	public void BuyButtonsBeyondTheGoldAreGreyedOutAndBuyNothing()
 	{
 		Gold.Amount = 30;
 		Tap("ItemContainer", "GoToItem", "2");
 		Tap("ShopCardManager", "OfferTapped", "0");
 		int copies = Copies();
-		Tap("BuyCardPanel", "BuyTapped_100");
+		Assert.Throws<InvalidOperationException>(() => Tap("BuyCardPanel", "BuyTapped_100"));
 		Tap("BuyCardPanel", "BuyTapped_1");
-		Tap("BuyCardPanel", "BuyTapped_1");
+		Assert.Throws<InvalidOperationException>(() => Tap("BuyCardPanel", "BuyTapped_1"));
 		Assert.Equal(new[] { 10, copies + 1 }, new[] { Gold.Amount, Copies() });
-		Assert.False(MMManager.Instance.shopScreen.shopCardManager.buyCardPanel.buy1Button.interactable);
+	}
+
+	[Fact]
+	public void UpgradeOfACardWithTooFewCopiesIsGreyedOutAndChangesNothing()
+	{
+		Gold.Amount = 100;
+		Tap("ItemContainer", "GoToItem", "1");
+		Select(Deck + 0 + Card);
+		Tap(Deck + 0 + Card, "InfoTapped");
+		Assert.Throws<InvalidOperationException>(() => Tap("GainCardDescription", "UpgradeTapped"));
+		Assert.Throws<InvalidOperationException>(() => Select("cardHolder" + Card));
+		Assert.Equal(new[] { 1, 100 }, new[] { Player.Cards.GetCardLevel(1), Gold.Amount });
+		Assert.False(OverPanels.UpgradeCardScreen.panel.activeSelf);
 	}
 
 	[Fact]

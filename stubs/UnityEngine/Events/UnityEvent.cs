@@ -28,6 +28,9 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
+		public int GetPersistentEventCount() { return listeners.Count; }
+		public Object GetPersistentTarget(int index) { return listeners[index].Target as Object; }
+		public string GetPersistentMethodName(int index) { return listeners[index].Method.Name; }
 		void IPersistentListeners.CopyListenersTo(object other, Func<object, object> map) { Listeners.CopyTo(listeners, ((UnityEvent)other).listeners, map); }
 	}
 
