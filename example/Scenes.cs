@@ -238,6 +238,8 @@ public static partial class Host
 		cards.cardSelectionView.gameObject.SetActive(false);
 		var badge = Add<CardsBadge>("CardsBadge", pages);
 		badge.badgeText.transform.SetParent(badge.badgeGO.transform, false);
+		mm.shopBadge.transform.SetParent(pages.transform, false);
+		Label(mm.shopBadge.transform, "商店 !");
 
 		// Shop.
 		Label(shop, "商店");

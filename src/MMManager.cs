@@ -3,7 +3,8 @@ using UnityEngine;
 using Apex.AI;
 
 /// <summary>
-/// Main menu scene manager. After a won adventure it deals the owed chest into the chest slots.
+/// Main menu scene manager. After a won adventure it deals the owed chest into the chest slots. Its shop badge
+/// shows while the shop is noteworthy.
 /// </summary>
 public class MMManager : MonoBehaviour
 {
@@ -13,6 +14,7 @@ public class MMManager : MonoBehaviour
 	public ChestSlotManager chestSlotManager;
 	public ProfileScreen profileScreen;
 	public Sprite[] portraitSprites;
+	public GameObject shopBadge;
 
 	void Awake()
 	{
@@ -29,6 +31,10 @@ public class MMManager : MonoBehaviour
 
 	IEnumerator Start()
 	{
+		// The shop's sections may raise their events during ShopScreen's Start, before or after this one.
+		shopScreen.NoteworthyEvent += RefreshShopBadge;
+		RefreshShopBadge();
+
 		// One frame later, so the chest slots have loaded their saved chests.
 		yield return null;
 
@@ -37,6 +43,11 @@ public class MMManager : MonoBehaviour
 			AdventureManager.Instance.ChestPending = false;
 			GrantAdventureChest(AdventureManager.Instance.ChestQuestNumber);
 		}
+	}
+
+	void RefreshShopBadge()
+	{
+		shopBadge.SetActive(shopScreen.IsNoteworthy);
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The chest booster section: shows whether every chest already holds half as many cards more
-/// (Player.Profile.ChestBoosterBought).
+/// (Player.Profile.ChestBoosterBought), as it is whenever the shop page is shown.
 /// </summary>
 public class ShopChestBooster : MonoBehaviour
 {
@@ -10,6 +10,13 @@ public class ShopChestBooster : MonoBehaviour
 	public GameObject boughtGO;
 
 	public void Init()
+	{
+		Refresh();
+		ShopScreen shop = GetComponentInParent<ShopScreen>();
+		shop.container.ItemSelectedEvent += index => { if (index == shop.containerIndex) Refresh(); };
+	}
+
+	void Refresh()
 	{
 		bool bought = Player.Profile.ChestBoosterBought;
 		offerGO.SetActive(!bought);

@@ -151,6 +151,24 @@ public class CardsShopTests : GameTest
 	}
 
 	[Fact]
+	public void ChestBoosterSectionShowsARedeemedBoosterWithoutARestart()
+	{
+		Tap("OptionsScreen", "RewardRedeemableCode", "7", "1");
+		Tap("ItemContainer", "GoToItem", "2");
+		Assert.Contains("ShopChestBooster: 宝箱加成 ✓", Host.Show());
+	}
+
+	[Fact]
+	public void ShopBadgeShowsAtStartOnlyWhileAShopChestIsAffordable()
+	{
+		Assert.DoesNotContain("商店 !", Host.Show());
+		Gems.Amount = MMManager.Instance.shopScreen.shopChestNefrit.gemsPrice;
+		Restart();
+		Assert.Contains("ItemContainer: 商店 !", Host.Show());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void RedeemTypesOutsideZeroToSevenGrantNothing()
 	{
 		Tap("OptionsScreen", "RewardRedeemableCode", "-1", "50");
