@@ -214,6 +214,26 @@ public class AdventureAvatar : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Damage outside the curse tick ends the same way: at zero health a revive is offered while
+	/// encounter cards remain, else the adventure is lost.
+	/// </summary>
+	public void ResolveDeath()
+	{
+		if (Health <= 0)
+		{
+			if (Player.Adventure.HasNextCard())
+			{
+				int revivePrice = ( Player.Adventure.RevivedByGemsCount + 1 ) * Player.Adventure.GemsRevivePriceStep;
+				ImmortalUI.RevivePanel.Show( revivePrice, !Player.Adventure.RevivedWithAd, OnRevive, OnDie, 10 );
+			}
+			else
+			{
+				OnDie();
+			}
+		}
+	}
+	
 	void OnRevive(bool gemsUsed)
 	{
 		// Curse and bless are both cleared, so neither ticks again right after revival.

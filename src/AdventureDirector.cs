@@ -189,6 +189,7 @@ public class AdventureDirector : MonoBehaviour
 				{
 					int damageAmount = Calculations.GetEncounterHealDmgInQuest(action.damageAmount, Player.Adventure.QuestNumber);
 					Player.AdventureAvatar.Health -= damageAmount;
+					Player.AdventureAvatar.ResolveDeath();
 				}
 				
 				if ( action.rewardUnlockCard )

@@ -58,7 +58,8 @@ public class BattleManager : MonoBehaviour
 			Player.AdventureAvatar.HealthChanged -= AvatarHealthChanged;
 		}
 
-		instance = null;
+		if(instance == this)
+			instance = null;
 	}
 
 	void Start()

@@ -15,7 +15,7 @@ public class CardsBadge : MonoBehaviour
         Refresh();
     }
 
-    void OnDisable()
+    void OnDestroy()
     {
         // Player.Cards may already be gone during teardown, so the null check keeps unsubscribing
         // from throwing.

@@ -79,6 +79,8 @@ public class FreeChestsPanel : MonoBehaviour
         if (lastChestsReadyCount == 0)
         {
             nextInText.text = Utils.GetFormattedTime(timer.GetMinRemainingSeconds());
+            if (timeRefreshCoroutine != null)
+                StopCoroutine(timeRefreshCoroutine);
             timeRefreshCoroutine = RefreshTimeCoroutine();
             StartCoroutine(timeRefreshCoroutine);
         }

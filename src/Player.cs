@@ -47,7 +47,8 @@ public class Player : MonoBehaviour
 
 	void OnDestroy()
 	{
-		instance = null;
+		if (instance == this)
+			instance = null;
 	}
 	
 	// Static Player

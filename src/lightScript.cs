@@ -16,9 +16,8 @@ public class lightScript : MonoBehaviour {
 	void Update () {
         if (Impact)
         {
-            // The step is divided by deltaTime, so at 60 fps each frame removes about 49 × 0.0001
-            // × 60 ≈ 0.29.
-            gameObject.GetComponent<Light>().intensity -= 1 / Time.deltaTime * Sqr * 0.0001f;
+            // The step follows deltaTime: about 49 × 0.36 ≈ 17.6 a second, so 0.29 a frame at 60 fps.
+            gameObject.GetComponent<Light>().intensity -= Time.deltaTime * Sqr * 0.36f;
             if (gameObject.GetComponent<Light>().intensity <= 0)
             {
                 // The light's whole object goes away once it has faded out.

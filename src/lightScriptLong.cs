@@ -16,9 +16,9 @@ public class lightScriptLong : MonoBehaviour {
 	void Update () {
         if (Impact)
         {
-            // At 60 fps each frame removes about 25 × 0.00005 × 60 ≈ 0.075, so this light lasts
-            // longer than lightScript.
-            gameObject.GetComponent<Light>().intensity -= 1 / Time.deltaTime * Sqr * 0.00005f;
+            // About 25 × 0.18 = 4.5 a second (0.075 a frame at 60 fps), so this light lasts longer
+            // than lightScript.
+            gameObject.GetComponent<Light>().intensity -= Time.deltaTime * Sqr * 0.18f;
             if (gameObject.GetComponent<Light>().intensity <= 0)
             {
                 Destroy(gameObject);

@@ -286,6 +286,7 @@ public class AdventureTests : GameTest
 		Avatar.Health = 2;
 		Director.ShowResponseAction(Act("act_chest_trap"));
 		Assert.Equal(0, Avatar.Health);
+		Assert.True(Shown("RevivePanel"));
 
 		var steal = ScriptableObject.CreateInstance<EncounterResponseAction>();
 		steal.rewardAction = steal.stealCards = true;

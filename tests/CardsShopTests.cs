@@ -65,7 +65,10 @@ public class CardsShopTests : GameTest
 		Tap("UpgradeCardScreen", "ScreenTapped");
 		Assert.False(OverPanels.UpgradeCardScreen.panel.activeSelf);
 
+		badge.gameObject.SetActive(false);
+		badge.gameObject.SetActive(true);
 		Player.Cards.AddCardToCollection(1, 10, true);
+		Assert.Equal("1", badge.badgeText.text);
 		Select(Deck + 0 + Card);
 		Tap(Deck + 0 + Card, "InfoTapped");
 		Tap("GainCardDescription", "UpgradeTapped");

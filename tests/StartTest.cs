@@ -29,4 +29,14 @@ public class StartTest : GameTest
 		Assert.Contains("OptionsScreen: [x] musicToggle | [x] soundToggle | 选项", menu);
 		Assert.True(File.Exists(Path.Combine(saves, "program", "playerprefs.json")));
 	}
+
+	[Fact]
+	public void ASecondPlayerGoesAndTheFirstStays()
+	{
+		Player first = Player.Instance;
+		UnityEngine.Object.Instantiate(first.gameObject);
+		UnityEngine.Engine.Step();
+		Assert.Same(first, Player.Instance);
+		Assert.Same(first.cards, Player.Cards);
+	}
 }
